@@ -66,7 +66,7 @@ namespace VIM.RecordService
                 if (gridData != null)
                 {
                     //反序列化 --> List<DVRConfig>
-                    dvrConfigs = JsonConvert.DeserializeObject<List<DVRConfig>>(gridData).ToList();
+                    dvrConfigs = JsonConvert.DeserializeObject<List<DVRConfig>>(gridData)?.ToList() ?? dvrConfigs;
                 }
                 else 
                 {

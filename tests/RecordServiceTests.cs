@@ -36,6 +36,9 @@ namespace Tests
             {
                 File.Open(file, FileMode.Open).Dispose();
             }
+            RedisOP.RedisManager = null;
+            service.Start();
+            Assert.Contains("配置为空", log.ToString());
         }
     }
 }
