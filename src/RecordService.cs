@@ -40,9 +40,9 @@ namespace VIM.RecordService
             try
             {
                 //Grid表名
-                string tableName = $"{"basicinformation"}";
+                string tableName = "basicinformation";
                 //Grid表主键
-                string gridKey = $"{"dvrinfo"}/{StationCode}";
+                string gridKey = $"dvrinfo/{StationCode}";
                 //从Grid表读取数据
                 var gridData = "";
                 List<DVRConfig> dvrConfigs = new List<DVRConfig>();
@@ -59,7 +59,7 @@ namespace VIM.RecordService
                     // missing cache entry, so start-up stops after logging.
                     gridData = null;
                     LogHelper.Error(exp);
-                    LogHelper.Error($"获取dvr配置失败");
+                    LogHelper.Error("获取dvr配置失败");
                 }
                 // gridData stays "" when RedisManager is null, so that case is not caught here and
                 // reaches the deserializer instead.
@@ -88,7 +88,7 @@ namespace VIM.RecordService
                 }
                 else
                 {
-                    LogHelper.Error($"RecordService.Start() error -> 硬盘录像机配置为空！");
+                    LogHelper.Error("RecordService.Start() error -> 硬盘录像机配置为空！");
                 }
             }
             catch (Exception exp)
@@ -96,7 +96,7 @@ namespace VIM.RecordService
                 // The outer catch keeps a deserialization or worker-creation failure from escaping
                 // Start; workers created before the failure stay in the list and are still stopped
                 // by Stop.
-                LogHelper.Error($"RecordService Start() -> " + exp.ToString());
+                LogHelper.Error("RecordService Start() -> " + exp.ToString());
             }
         }
 
