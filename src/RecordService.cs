@@ -4,7 +4,6 @@ using Skyland.WinServiceShell.Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using System.Linq;
 using VIM.Record;
 using VIM.Record.Protocol;
 using VIM.Record.Tool;
@@ -66,7 +65,7 @@ namespace VIM.RecordService
                 if (gridData != null)
                 {
                     //反序列化 --> List<DVRConfig>
-                    dvrConfigs = JsonConvert.DeserializeObject<List<DVRConfig>>(gridData)?.ToList() ?? dvrConfigs;
+                    dvrConfigs = JsonConvert.DeserializeObject<List<DVRConfig>>(gridData) ?? dvrConfigs;
                 }
                 else 
                 {
