@@ -78,11 +78,9 @@ namespace VIM.RecordService
                     foreach (var dvrConfig in dvrConfigs)
                     {
                         // Each recorder gets its own worker built from its own config entry.
-                        var tempRecordBll = new RecordBLL(dvrConfig);
-
                         // Workers must be kept in this list, because Stop only reaches workers
                         // added here.
-                        recordBLL.Add(tempRecordBll);
+                        recordBLL.Add(new RecordBLL(dvrConfig));
                     }
                 }
                 else
