@@ -17,7 +17,7 @@ namespace VIM.RecordService
     [ExportMetadata("Name", "海康视频录制")]
     public class RecordService : IService
     {
-        private List<RecordBLL> recordBLL = new List<RecordBLL>();
+        private List<RecordBLL> recordBLLs = new List<RecordBLL>();
         /// <summary>
         /// 场站编码
         /// </summary>
@@ -80,7 +80,7 @@ namespace VIM.RecordService
                         // Each recorder gets its own worker built from its own config entry.
                         // Workers must be kept in this list, because Stop only reaches workers
                         // added here.
-                        recordBLL.Add(new RecordBLL(dvrConfig));
+                        recordBLLs.Add(new RecordBLL(dvrConfig));
                     }
                 }
                 else
@@ -102,9 +102,9 @@ namespace VIM.RecordService
         /// </summary>
         public void Stop()
         {
-            if (recordBLL != null)
+            if (recordBLLs != null)
             {
-                foreach (var item in recordBLL)
+                foreach (var item in recordBLLs)
                 {
                     // Stop runs over every worker created in Start; when Start returned early the
                     // list is empty and nothing is stopped.
