@@ -4,6 +4,7 @@ using Skyland.WinServiceShell.Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using System.Linq;
 using VIM.Record;
 using VIM.Record.Protocol;
 using VIM.Record.Tool;
